@@ -16,6 +16,7 @@ namespace DESKGIF
     {
         private object applicationObject;
         private object addInInstance;
+        private IRibbonUI ribbon;
 
         public Connect()
         {
@@ -102,6 +103,14 @@ namespace DESKGIF
             "</ribbon>" +
             "</customUI>";
             return xxx;
+        }
+
+        /// <summary>
+        /// The ribbon's onLoad callback. The ribbon is kept for the whole time the add-in is connected.
+        /// </summary>
+        public void RibbonLoaded(IRibbonUI ribbonUI)
+        {
+            ribbon = ribbonUI;
         }
 
         /// <summary>
