@@ -14,7 +14,7 @@ namespace Office
 {
     public class Host : Form, IRibbonUI
     {
-        private readonly object addIn;
+        private readonly IDTExtensibility2 addIn;
         private Array custom = new object[0];
 
         [STAThread]
@@ -30,11 +30,10 @@ namespace Office
             Width = 1000;
             Type type = Assembly.LoadFrom(assemblyPath).GetTypes()
                 .First(t => t.GetCustomAttribute<ProgIdAttribute>()?.Value == progId);
-            addIn = Activator.CreateInstance(type);
-            var extensibility = (IDTExtensibility2)addIn;
-            extensibility.OnConnection(this, ext_ConnectMode.ext_cm_Startup, progId, ref custom);
-            extensibility.OnAddInsUpdate(ref custom);
-            extensibility.OnStartupComplete(ref custom);
+            addIn = (IDTExtensibility2)Activator.CreateInstance(type);
+            addIn.OnConnection(this, ext_ConnectMode.ext_cm_Startup, progId, ref custom);
+            addIn.OnAddInsUpdate(ref custom);
+            addIn.OnStartupComplete(ref custom);
             XElement ui = XElement.Parse(((IRibbonExtensibility)addIn).GetCustomUI("Microsoft.Excel.Workbook"));
             Call(ui, "onLoad", "ribbon", this);
             var panel = new FlowLayoutPanel { Dock = DockStyle.Fill };
@@ -53,9 +52,8 @@ namespace Office
 
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
-            var extensibility = (IDTExtensibility2)addIn;
-            extensibility.OnBeginShutdown(ref custom);
-            extensibility.OnDisconnection(ext_DisconnectMode.ext_dm_HostShutdown, ref custom);
+            addIn.OnBeginShutdown(ref custom);
+            addIn.OnDisconnection(ext_DisconnectMode.ext_dm_HostShutdown, ref custom);
             base.OnFormClosed(e);
         }
 

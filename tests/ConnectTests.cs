@@ -50,7 +50,6 @@ namespace DESKGIF.Tests
                 };
                 timer.Start();
                 ((Button)host.Controls[0].Controls[id]).PerformClick();
-                Application.DoEvents();
             }
             return dialogs;
         }
