@@ -143,9 +143,10 @@ namespace DESKGIF
                     break;
                 case "D":
                     // ShowDialog blocks until the picker is closed. The chosen file and the dialog
-                    // result are not used.
+                    // result are not used, and the picker is disposed at once.
                     OpenFileDialog op = new OpenFileDialog();
                     op.ShowDialog();
+                    op.Dispose();
                     break;
                 case "E":
                     // The title argument is null, so MsgBox uses its default caption.
