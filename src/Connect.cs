@@ -79,12 +79,11 @@ namespace DESKGIF
         /// </summary>
         public string GetCustomUI(string RibbonID)
         {
-            string xxx = "";
             // Each callback name in this XML (GetVisible, 执行, GetCustomImage, RibbonLoaded) must
             // match a public method name exactly. Each button id must match a case label in the
             // switch statements below. Because startFromScratch is false, the built-in tabs stay
             // in place, and customTab is placed right after TabHome.
-            xxx = xxx + "<customUI xmlns=\"http://schemas.microsoft.com/office/2006/01/customui\" onLoad=\"RibbonLoaded\">" +
+            return "<customUI xmlns=\"http://schemas.microsoft.com/office/2006/01/customui\" onLoad=\"RibbonLoaded\">" +
                 "<ribbon startFromScratch=\"false\">" +
                "<tabs> <tab id=\"TabHome1\" label=\"开始\"  tag=\"my\"><group idMso=\"GroupClipboard\" /> <group idMso=\"GroupFont\" /><group idMso=\"GroupAlignmentExcel\" /><group idMso=\"GroupNumber\" /><group idMso=\"GroupStyles\" /> <group idMso=\"GroupCells\" /> <group idMso=\"GroupEditingExcel\" /></tab>" +
                "<tab id=\"customTab\"  label=\"office万能工具\" insertAfterMso=\"TabHome\"><group id=\"A1\" label= \"作者：王明\" insertAfterMso=\"GroupClipboard\">" +
@@ -102,7 +101,6 @@ namespace DESKGIF
                "</tabs>" +
             "</ribbon>" +
             "</customUI>";
-            return xxx;
         }
 
         /// <summary>
