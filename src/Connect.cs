@@ -126,7 +126,6 @@ namespace DESKGIF
         /// </summary>
         public object 执行(IRibbonControl control)
         {
-            object result = null;
             switch (control.Id)
             {
                 case "A":
@@ -154,7 +153,7 @@ namespace DESKGIF
                     Microsoft.VisualBasic.Interaction.MsgBox("F", Microsoft.VisualBasic.MsgBoxStyle.OkOnly, null);
                     break;
             }
-            return (result);
+            return null;
         }
 
         /// <summary>
